@@ -10,6 +10,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Threading;
 using System.Windows.Threading;
+using RadarControl;
 
 namespace WpfApplication1
 {
