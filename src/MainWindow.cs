@@ -316,13 +316,10 @@ namespace WpfApplication1
                 if (this.charIndex <= this.currentText.Length)
                 {
                     this.hh.Text = this.currentText.Substring(0, this.charIndex) + StringTable.StringLookup.CO8IeqmSDG(3494);
-                    // On the last character, charIndex equals the text length and
-                    // Substring(charIndex, 1) throws. The empty catch ends that tick's picture
-                    // check without stopping the timer.
                     try
                     {
                         //- 文本中出现图片名称时显示该图片 -
-                        this.typedBuffer += this.currentText.Substring(this.charIndex, 1);
+                        this.typedBuffer += this.currentText.Substring(this.charIndex - 1, 1);
                         // Names are tested in the order Directory.GetFiles returned them, and the
                         // first name found in the buffer wins. Clearing the buffer means the same
                         // picture is shown again only after its name is typed again in full.
