@@ -307,7 +307,7 @@ namespace WpfApplication1
                 }
                 this.image_Copy5.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3456), UriKind.Relative));
                 this.image_Copy5.Opacity = 0.2;
-                // progress runs from 1/Length up to 1, and briefly past 1 on the finishing tick.
+                // progress runs from 1/Length up to 1, and past 1 while the finished text is held.
                 // This fades dtzs out as the text appears. With a 40-character text, tick 10 gives
                 // an opacity of 1 - 10/40 = 0.75.
                 float progress = (float)this.charIndex / (float)this.currentText.Length;
@@ -340,14 +340,18 @@ namespace WpfApplication1
             }
 
             //- 文本显示完毕后复位 -
-            if (this.charIndex > this.currentText.Length)
+            if (this.charIndex == this.currentText.Length + 1)
             {
-                // An empty currentText reaches this block on the very first tick, because 1 > 0,
-                // so nothing is typed or narrated.
-                this.timer1.Stop();
+                // An empty currentText reaches this block on the very first tick, because
+                // 1 == 0 + 1, so nothing is typed or narrated.
                 this.player.Stop();
                 this.hh.Text = this.currentText;
-                Thread.Sleep(3000);
+            }
+            // The finished text is held for 15 more ticks (3 s) while the window stays live and
+            // each tick still clears the press flag; then everything resets.
+            if (this.charIndex > this.currentText.Length + 15)
+            {
+                this.timer1.Stop();
                 this.dtzs.Visibility = Visibility.Hidden;
                 this.dtzs2.Opacity = 0.0;
                 this.txtview.Visibility = Visibility.Hidden;
