@@ -36,9 +36,9 @@ namespace WpfApplication1
         private Point mousePosition = new Point(0.0, 0.0);   // 鼠标在地图上的位置
 
         //- 计时器相关变量 -        
-        private DispatcherTimer timer = new DispatcherTimer();      //计时器（选中目标闪烁）
-        private DispatcherTimer timer1 = new DispatcherTimer();     //计时器（文本逐字显示）
-        private DispatcherTimer timer2 = new DispatcherTimer();     //计时器（雷达动画）
+        private DispatcherTimer blinkTimer = new DispatcherTimer();    //计时器（选中目标闪烁）
+        private DispatcherTimer typingTimer = new DispatcherTimer();   //计时器（文本逐字显示）
+        private DispatcherTimer radarTimer = new DispatcherTimer();    //计时器（雷达动画）
 
         //- 选中目标相关 -
         private int count = 0;                  // 闪烁次数
@@ -80,12 +80,12 @@ namespace WpfApplication1
             this.Opacity = 0.0;
 
             // 2. 配置计时器
-            this.timer.Tick += new EventHandler(this.Blink_Tick);
-            this.timer.Interval = TimeSpan.FromSeconds(1.0);
-            this.timer1.Tick += new EventHandler(this.Typing_Tick);
-            this.timer1.Interval = TimeSpan.FromSeconds(0.2);
-            this.timer2.Tick += new EventHandler(this.Radar_Tick);
-            this.timer2.Interval = TimeSpan.FromSeconds(0.7);
+            this.blinkTimer.Tick += new EventHandler(this.Blink_Tick);
+            this.blinkTimer.Interval = TimeSpan.FromSeconds(1.0);
+            this.typingTimer.Tick += new EventHandler(this.Typing_Tick);
+            this.typingTimer.Interval = TimeSpan.FromSeconds(0.2);
+            this.radarTimer.Tick += new EventHandler(this.Radar_Tick);
+            this.radarTimer.Interval = TimeSpan.FromSeconds(0.7);
 
             // 3. 设置声音和图片目录
             this.soundPath = Path.GetFullPath(StringTable.StringLookup.CO8IeqmSDG(2886));
@@ -104,7 +104,7 @@ namespace WpfApplication1
             this.hh.Visibility = Visibility.Hidden;
 
             // 5. 开启雷达动画
-            this.timer2.Start();
+            this.radarTimer.Start();
 
             // 6. 显示第二个窗口
             Groal.SecondWindow = new Window2();
@@ -267,7 +267,7 @@ namespace WpfApplication1
             {
                 this.selectedImage.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3392), UriKind.Relative));
                 this.selectedImage.Opacity = 0.5;
-                this.timer.Stop();
+                this.blinkTimer.Stop();
                 this.count = 0;
                 this.player = new SoundPlayer(this.soundPath + StringTable.StringLookup.CO8IeqmSDG(3428));
                 this.player.PlayLooping();
@@ -350,7 +350,7 @@ namespace WpfApplication1
             // each tick still clears the press flag; then everything resets.
             if (this.charIndex > this.currentText.Length + 15)
             {
-                this.timer1.Stop();
+                this.typingTimer.Stop();
                 this.dtzs.Visibility = Visibility.Hidden;
                 this.dtzs2.Opacity = 0.0;
                 this.txtview.Visibility = Visibility.Hidden;
@@ -429,7 +429,7 @@ namespace WpfApplication1
                 }
                 this.selectedImage = this.image_Copy2;
                 this.selectedIcon = this.image_Copy7;
-                this.timer.Start();
+                this.blinkTimer.Start();
                 this.BigBox.Visibility = Visibility.Hidden;
                 this.dtzs.Visibility = Visibility.Visible;
                 this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3516), UriKind.Relative));
@@ -438,7 +438,7 @@ namespace WpfApplication1
                 this.currentText = this.text7;
                 this.hh.Visibility = Visibility.Visible;
                 this.image_Copy5.Opacity = 0.2;
-                this.timer1.Start();
+                this.typingTimer.Start();
                 this.title.Content = StringTable.StringLookup.CO8IeqmSDG(3604);
             }
 
@@ -452,7 +452,7 @@ namespace WpfApplication1
                 }
                 this.selectedImage = this.image_Copy3;
                 this.selectedIcon = this.image_Copy9;
-                this.timer.Start();
+                this.blinkTimer.Start();
                 this.BigBox.Visibility = Visibility.Hidden;
                 this.dtzs.Visibility = Visibility.Visible;
                 this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3634), UriKind.Relative));
@@ -461,7 +461,7 @@ namespace WpfApplication1
                 this.currentText = this.text9;
                 this.hh.Visibility = Visibility.Visible;
                 this.image_Copy5.Opacity = 0.2;
-                this.timer1.Start();
+                this.typingTimer.Start();
                 this.title.Content = StringTable.StringLookup.CO8IeqmSDG(3722);
             }
 
@@ -475,7 +475,7 @@ namespace WpfApplication1
                 }
                 this.selectedImage = this.image_Copy4;
                 this.selectedIcon = this.image_Copy10;
-                this.timer.Start();
+                this.blinkTimer.Start();
                 this.BigBox.Visibility = Visibility.Hidden;
                 this.dtzs.Visibility = Visibility.Visible;
                 this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3756), UriKind.Relative));
@@ -484,7 +484,7 @@ namespace WpfApplication1
                 this.currentText = this.text10;
                 this.hh.Visibility = Visibility.Visible;
                 this.image_Copy5.Opacity = 0.2;
-                this.timer1.Start();
+                this.typingTimer.Start();
                 this.title.Content = StringTable.StringLookup.CO8IeqmSDG(3840);
             }
 
@@ -498,7 +498,7 @@ namespace WpfApplication1
                 }
                 this.selectedImage = this.image;
                 this.selectedIcon = this.image_Copy8;
-                this.timer.Start();
+                this.blinkTimer.Start();
                 this.BigBox.Visibility = Visibility.Hidden;
                 this.dtzs.Visibility = Visibility.Visible;
                 this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3868), UriKind.Relative));
@@ -507,7 +507,7 @@ namespace WpfApplication1
                 this.currentText = this.text8;
                 this.hh.Visibility = Visibility.Visible;
                 this.image_Copy5.Opacity = 0.2;
-                this.timer1.Start();
+                this.typingTimer.Start();
                 this.title.Content = StringTable.StringLookup.CO8IeqmSDG(3952);
             }
 
@@ -521,7 +521,7 @@ namespace WpfApplication1
                 }
                 this.selectedImage = this.image_Copy;
                 this.selectedIcon = this.image_Copy12;
-                this.timer.Start();
+                this.blinkTimer.Start();
                 this.BigBox.Visibility = Visibility.Hidden;
                 this.dtzs.Visibility = Visibility.Visible;
                 this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3984), UriKind.Relative));
@@ -530,7 +530,7 @@ namespace WpfApplication1
                 this.currentText = this.text12;
                 this.hh.Visibility = Visibility.Visible;
                 this.image_Copy5.Opacity = 0.2;
-                this.timer1.Start();
+                this.typingTimer.Start();
                 this.title.Content = StringTable.StringLookup.CO8IeqmSDG(4068);
             }
 
@@ -544,7 +544,7 @@ namespace WpfApplication1
                 }
                 this.selectedImage = this.image_Copy1;
                 this.selectedIcon = this.image_Copy11;
-                this.timer.Start();
+                this.blinkTimer.Start();
                 this.BigBox.Visibility = Visibility.Hidden;
                 this.dtzs.Visibility = Visibility.Visible;
                 this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(4100), UriKind.Relative));
@@ -553,7 +553,7 @@ namespace WpfApplication1
                 this.currentText = this.text11;
                 this.hh.Visibility = Visibility.Visible;
                 this.image_Copy5.Opacity = 0.2;
-                this.timer1.Start();
+                this.typingTimer.Start();
                 this.title.Content = StringTable.StringLookup.CO8IeqmSDG(4188);
             }
 
@@ -610,7 +610,7 @@ namespace WpfApplication1
             }
             this.selectedImage = this.image;
             this.selectedIcon = this.image_Copy8;
-            this.timer.Start();
+            this.blinkTimer.Start();
             this.BigBox.Visibility = Visibility.Hidden;
             this.dtzs.Visibility = Visibility.Visible;
             this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3868), UriKind.Relative));
@@ -619,7 +619,7 @@ namespace WpfApplication1
             this.currentText = this.text8;
             this.hh.Visibility = Visibility.Visible;
             this.image_Copy5.Opacity = 0.2;
-            this.timer1.Start();
+            this.typingTimer.Start();
             this.title.Content = StringTable.StringLookup.CO8IeqmSDG(3952);
         }
 
@@ -643,7 +643,7 @@ namespace WpfApplication1
             }
             this.selectedImage = this.image_Copy2;
             this.selectedIcon = this.image_Copy7;
-            this.timer.Start();
+            this.blinkTimer.Start();
             this.BigBox.Visibility = Visibility.Hidden;
             this.dtzs.Visibility = Visibility.Visible;
             this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3516), UriKind.Relative));
@@ -652,7 +652,7 @@ namespace WpfApplication1
             this.currentText = this.text7;
             this.hh.Visibility = Visibility.Visible;
             this.image_Copy5.Opacity = 0.2;
-            this.timer1.Start();
+            this.typingTimer.Start();
             this.title.Content = StringTable.StringLookup.CO8IeqmSDG(3604);
         }
 
@@ -672,7 +672,7 @@ namespace WpfApplication1
             }
             this.selectedImage = this.image_Copy;
             this.selectedIcon = this.image_Copy12;
-            this.timer.Start();
+            this.blinkTimer.Start();
             this.BigBox.Visibility = Visibility.Hidden;
             this.dtzs.Visibility = Visibility.Visible;
             this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3984), UriKind.Relative));
@@ -681,7 +681,7 @@ namespace WpfApplication1
             this.currentText = this.text12;
             this.hh.Visibility = Visibility.Visible;
             this.image_Copy5.Opacity = 0.2;
-            this.timer1.Start();
+            this.typingTimer.Start();
             this.title.Content = StringTable.StringLookup.CO8IeqmSDG(4068);
         }
 
@@ -701,7 +701,7 @@ namespace WpfApplication1
             }
             this.selectedImage = this.image_Copy3;
             this.selectedIcon = this.image_Copy9;
-            this.timer.Start();
+            this.blinkTimer.Start();
             this.BigBox.Visibility = Visibility.Hidden;
             this.dtzs.Visibility = Visibility.Visible;
             this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3634), UriKind.Relative));
@@ -710,7 +710,7 @@ namespace WpfApplication1
             this.currentText = this.text9;
             this.hh.Visibility = Visibility.Visible;
             this.image_Copy5.Opacity = 0.2;
-            this.timer1.Start();
+            this.typingTimer.Start();
             this.title.Content = StringTable.StringLookup.CO8IeqmSDG(3722);
         }
 
@@ -730,7 +730,7 @@ namespace WpfApplication1
             }
             this.selectedImage = this.image_Copy1;
             this.selectedIcon = this.image_Copy11;
-            this.timer.Start();
+            this.blinkTimer.Start();
             this.BigBox.Visibility = Visibility.Hidden;
             this.dtzs.Visibility = Visibility.Visible;
             this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(4100), UriKind.Relative));
@@ -739,7 +739,7 @@ namespace WpfApplication1
             this.currentText = this.text11;
             this.hh.Visibility = Visibility.Visible;
             this.image_Copy5.Opacity = 0.2;
-            this.timer1.Start();
+            this.typingTimer.Start();
             this.title.Content = StringTable.StringLookup.CO8IeqmSDG(4188);
         }
 
@@ -759,7 +759,7 @@ namespace WpfApplication1
             }
             this.selectedImage = this.image_Copy4;
             this.selectedIcon = this.image_Copy10;
-            this.timer.Start();
+            this.blinkTimer.Start();
             this.BigBox.Visibility = Visibility.Hidden;
             this.dtzs.Visibility = Visibility.Visible;
             this.dtzs.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(3756), UriKind.Relative));
@@ -768,7 +768,7 @@ namespace WpfApplication1
             this.currentText = this.text10;
             this.hh.Visibility = Visibility.Visible;
             this.image_Copy5.Opacity = 0.2;
-            this.timer1.Start();
+            this.typingTimer.Start();
             this.title.Content = StringTable.StringLookup.CO8IeqmSDG(3840);
         }
 
