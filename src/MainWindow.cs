@@ -20,7 +20,7 @@ namespace WpfApplication1
         public static extern void ShowCursor(int status);
 
         [DllImport("user32.dll")]
-        public static extern bool GetCursorPos(out MainWindow.POINT pt);
+        public static extern bool GetCursorPos(out POINT pt);
 
         [DllImport("user32")]
         private static extern int mouse_event(int dwFlags, int dx, int dy, int cButtons, int dwExtraInfo);
@@ -151,8 +151,7 @@ namespace WpfApplication1
         {
             // Next(100) yields 0 to 99, so each remainder 0 to 4 occurs exactly 20 times. The same
             // index drives both 左图 and 下图, so their pictures always change as a fixed pair.
-            int value = this.random.Next(100);
-            int index = value % 5;
+            int index = this.random.Next(100) % 5;
             if (index == 1)
             {
                 this.左图.Source = new BitmapImage(new Uri(StringTable.StringLookup.CO8IeqmSDG(2996), UriKind.Relative));
@@ -309,7 +308,7 @@ namespace WpfApplication1
                 // progress runs from 1/Length up to 1, and past 1 while the finished text is held.
                 // This fades dtzs out as the text appears. With a 40-character text, tick 10 gives
                 // an opacity of 1 - 10/40 = 0.75.
-                float progress = (float)this.charIndex / (float)this.currentText.Length;
+                float progress = (float)this.charIndex / this.currentText.Length;
                 this.dtzs.Opacity = 1f - progress;
                 this.dtzs2.Opacity = 1.0;
                 if (this.charIndex <= this.currentText.Length)
@@ -558,8 +557,8 @@ namespace WpfApplication1
             }
 
             //- 移动放大镜画面 -
-            this.fdjview.SetValue(Canvas.LeftProperty, 0.0 - x);
-            this.fdjview.SetValue(Canvas.TopProperty, 0.0 - y);
+            this.fdjview.SetValue(Canvas.LeftProperty, -x);
+            this.fdjview.SetValue(Canvas.TopProperty, -y);
         }
 
         //- 按住鼠标在地图上移动时定位目标 -
@@ -778,7 +777,7 @@ namespace WpfApplication1
             // Explicit shutdown is needed because Window1 and the second window stay open. Under
             // WPF's default shutdown mode, the process would otherwise keep running after this
             // window closes.
-            System.Windows.Application.Current.Shutdown();
+            Application.Current.Shutdown();
         }
 
         private void image1_MouseEnter(object sender, MouseEventArgs e)
@@ -794,7 +793,7 @@ namespace WpfApplication1
         //- 点击退出按钮 -
         private void image1_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            System.Windows.Application.Current.Shutdown();
+            Application.Current.Shutdown();
         }
 
         private void Window_MouseUp(object sender, MouseButtonEventArgs e)
